@@ -1,0 +1,12 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeFile="Login.aspx.cs" Inherits="manage_Login" %>
+<html>
+<head><meta charset="utf-8" /><title>管理员登录</title></head>
+<body>
+<form id="form1" runat="server">
+用户名：<asp:TextBox ID="txtUserName" runat="server" /><br />
+密码：<asp:TextBox ID="txtPassword" runat="server" TextMode="Password" /><br />
+<asp:Button ID="btnLogin" runat="server" Text="登录" OnClick="btnLogin_Click" />
+<asp:Label ID="lblMessage" runat="server" ForeColor="Red" />
+</form>
+</body>
+</html>
