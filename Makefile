@@ -18,7 +18,7 @@ $(DB):
 	sqlite3 $(DB) < $(SITE)/App_Data/EvreTix.sql
 
 run: build $(DB)
-	$(START); wait $$n; kill $$f
+	$(START); trap 'kill $$f $$n 2>/dev/null' EXIT INT TERM; wait $$n
 
 test: build db
 	$(START); dotnet test tests/EvreTix.Tests; s=$$?; kill $$f $$n; exit $$s

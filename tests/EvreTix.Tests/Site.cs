@@ -41,7 +41,7 @@ namespace EvreTix.Tests
             }
         }
 
-        public string Html(string url) => Get(url).Content.ReadAsStringAsync().Result;
+        public string Html(string url) => Text(Get(url));
 
         // GETs the page, then posts it back with its hidden fields and the given name/value pairs
         public HttpResponseMessage Post(string url, params string[] fields)
