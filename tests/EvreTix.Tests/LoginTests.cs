@@ -15,7 +15,7 @@ namespace EvreTix.Tests
         }
 
         [Fact]
-        public void Wrong_password_stays_on_login_and_right_one_reaches_return_url()
+        public void Wrong_password_stays_on_login_and_right_one_reaches_return_url_or_page_list()
         {
             var site = new Site();
             string url = "manage/Login.aspx?ReturnUrl=%2fmanage%2fFlex%2fshowmy.aspx%3fid%3d2";
@@ -26,6 +26,9 @@ namespace EvreTix.Tests
             var right = site.Post(url, "txtUserName", "admin", "txtPassword", "admin888", "btnLogin", "登录");
             Assert.Equal("/manage/Flex/showmy.aspx?id=2", right.RequestMessage.RequestUri.PathAndQuery);
             Assert.Contains("id=\"Image1\"", Site.Text(right));
+
+            var direct = new Site().Post("manage/Login.aspx", "txtUserName", "admin", "txtPassword", "admin888", "btnLogin", "登录");
+            Assert.Equal("/manage/Flex/FlexItemManage.aspx", direct.RequestMessage.RequestUri.AbsolutePath);
         }
     }
 }
