@@ -12,7 +12,7 @@ build:
 
 db:
 	rm -f $(DB)
-	sqlite3 $(DB) < $(SITE)/App_Data/EvreTix.sql
+	$(MAKE) --no-print-directory $(DB)
 
 $(DB):
 	sqlite3 $(DB) < $(SITE)/App_Data/EvreTix.sql
