@@ -1,3 +1,5 @@
+using System.Text.Json;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace EvreTix.Tests
@@ -11,7 +13,7 @@ namespace EvreTix.Tests
         public void Saved_boxes_become_items_and_come_back_when_reopened()
         {
             var site = Site.LoggedIn();
-            string boxes = Box(10, 20, 30, 40, "blue") + Box(50, 60, 70, 80, "red") + Box(90, 100, 110, 120, "yellow");
+            string boxes = Box(10, 20, 30, 40, "blue") + Box(50, 60, 70, 80, "red") + Box(90, 100, 110, 120, "yellow") + "c:\\photos\\new";
             var saved = site.Post("manage/Flex/FlexAddModelxml.aspx?id=1", "HiddenField1", boxes, "Button3", "保存");
             Assert.Contains("操作成功", Site.Text(saved));
             Assert.Equal("<item type=\"img\"><x>10</x><y>20</y><width>30</width><height>40</height></item>" +
@@ -20,7 +22,8 @@ namespace EvreTix.Tests
                 Site.Sql("select U_Xml from MuPage where U_PageID=1"));
 
             string html = site.Html("manage/Flex/FlexAddModelxml.aspx?id=1");
-            Assert.Contains("mapIframe.document.body.innerHTML+=\"" + boxes.Replace("\"", "'") + "\";", html);
+            string script = Regex.Match(html, "innerHTML\\+=\"(.*?)\";}</script>").Groups[1].Value;
+            Assert.Equal(boxes.Replace("\"", "'"), JsonSerializer.Deserialize<string>("\"" + script + "\""));
             Assert.Contains("src=\"../../UploadFiles/Flex/blank.png\" style=\"height:580px;width:400px;\"", html);
             Assert.Contains("obc.style.width=\"400\";obc.style.height=\"580\";", html);
         }

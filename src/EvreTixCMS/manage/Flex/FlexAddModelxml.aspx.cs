@@ -29,7 +29,7 @@ public partial class manage_Flex_AddModelxml : CustomerPageAction
             if (!Page.IsPostBack)
             {
                 Label1.Text = "<script>window.onload=function(){mapIframe.document.body.innerHTML+=\"" +
-                    xml.Replace("\"", "'") +
+                    HttpUtility.JavaScriptStringEncode(xml.Replace("\"", "'")) +
                     "\";}</script>";
             }
         }
@@ -61,7 +61,7 @@ public partial class manage_Flex_AddModelxml : CustomerPageAction
     }
     protected void Button2_Click(object sender, EventArgs e)
     {
-        Response.Write(Request.Form["mapIframe"]);
+        Response.Write(Server.HtmlEncode(Request.Form["mapIframe"]));
     }
     protected void Button3_Click(object sender, EventArgs e)
     {
