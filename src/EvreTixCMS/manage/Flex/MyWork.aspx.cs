@@ -6,6 +6,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.IO;
+using System.Linq;
 using EvreTix.BLL;
 using EvreTix.Common;
 using EvreTix.Model;
@@ -67,7 +68,7 @@ public partial class manage_Flex_MyWork : CustomerPageAction
             {
                 try
                 {
-                    DI.GetFiles(s).CopyTo(FI, FI.Length - 1);
+                    FI = FI.Concat(DI.GetFiles(s)).ToArray();
                 }
                 catch (Exception e)
                 {
@@ -102,7 +103,7 @@ public partial class manage_Flex_MyWork : CustomerPageAction
             string[] array = s.Split(',');
             foreach (string item in array)
             {
-                DeleteFile("/" + userUrl + "/" + adminBll.GetAdminLogin().UserName + myWork + "/" + item);
+                DeleteFile("/" + userUrl + "/" + adminBll.GetAdminLogin().UserName + myWork + "/" + Path.GetFileName(item));
             }
         }
         bindData();
