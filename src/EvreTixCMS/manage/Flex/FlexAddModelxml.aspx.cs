@@ -90,12 +90,12 @@ public partial class manage_Flex_AddModelxml : CustomerPageAction
                     string[] array1 = sss.Split(';');
                     string x = array1[0];
                     string y = array1[1];
-                    Hid = array[0];
-                    Wid = array[1];
+                    Wid = array[0];
+                    Hid = array[1];
                     sbd.Append("<x>" + x + "</x>");
                     sbd.Append("<y>" + y + "</y>");
-                    sbd.Append("<width>" + Hid + "</width>");
-                    sbd.Append("<height>" + Wid + "</height>");
+                    sbd.Append("<width>" + Wid + "</width>");
+                    sbd.Append("<height>" + Hid + "</height>");
                 }
                 catch (Exception ex)
                 {
@@ -119,12 +119,12 @@ public partial class manage_Flex_AddModelxml : CustomerPageAction
                     string[] array1 = sss.Split(';');
                     string px = array1[0];
                     string py = array1[1];
-                    Hid = array[0];
-                    Wid = array[1];
+                    Wid = array[0];
+                    Hid = array[1];
                     sbd.Append("<x>" + px + "</x>");
                     sbd.Append("<y>" + py + "</y>");
-                    sbd.Append("<width>" + Hid + "</width>");
-                    sbd.Append("<height>" + Wid + "</height>");
+                    sbd.Append("<width>" + Wid + "</width>");
+                    sbd.Append("<height>" + Hid + "</height>");
 
                 }
                 catch (Exception ex)
@@ -148,12 +148,12 @@ public partial class manage_Flex_AddModelxml : CustomerPageAction
                     string[] array1 = sss.Split(';');
                     string mx = array1[0];
                     string my = array1[1];
-                    Hid = array[0];
-                    Wid = array[1];
+                    Wid = array[0];
+                    Hid = array[1];
                     sbd.Append("<x>" + mx + "</x>");
                     sbd.Append("<y>" + my + "</y>");
-                    sbd.Append("<width>" + Hid + "</width>");
-                    sbd.Append("<height>" + Wid + "</height>");
+                    sbd.Append("<width>" + Wid + "</width>");
+                    sbd.Append("<height>" + Hid + "</height>");
                 }
                 catch (Exception ex)
                 {
