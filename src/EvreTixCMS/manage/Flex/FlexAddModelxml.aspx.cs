@@ -36,17 +36,17 @@ public partial class manage_Flex_AddModelxml : CustomerPageAction
 
         EvreTix.Model.M_MuTemp mut = tll.GetSelect(mu.U_Tid);
         string G = mut.Mu_Guige;
-        string sww = mu.U_PageUrl;
-        if (sww != "" && sww.IndexOf("|") > -1 && G != "" && G.IndexOf("|") > -1)
+        string U_PageUrl = mu.U_PageUrl;
+        if (U_PageUrl != "" && U_PageUrl.IndexOf("|") > -1 && G != "" && G.IndexOf("|") > -1)
         {
             string[] array1 = G.Split('|');
-            string[] Array2 = sww.Split('|');
+            string[] Array2 = U_PageUrl.Split('|');
             Image1.ImageUrl = "../../" + Array2[1];
             float jg = 580f / DataConverter.CLng(array1[0].ToString());
-            float with = (DataConverter.CLng(array1[1])) * jg;
-            float heigth = (DataConverter.CLng(array1[0])) * jg;
-            Image1.Width = Unit.Parse(((int)with).ToString());
-            Image1.Height = Unit.Parse(((int)heigth).ToString());
+            float width = (DataConverter.CLng(array1[1])) * jg;
+            float height = (DataConverter.CLng(array1[0])) * jg;
+            Image1.Width = Unit.Parse(((int)width).ToString());
+            Image1.Height = Unit.Parse(((int)height).ToString());
         }
 
         if (G != "" && G.IndexOf("|") > -1)
@@ -54,9 +54,9 @@ public partial class manage_Flex_AddModelxml : CustomerPageAction
             string[] array1 = G.Split('|');
 
             float jg = 580f / DataConverter.CLng(array1[0].ToString());
-            float with = (DataConverter.CLng(array1[1].ToString())) * jg;
-            float heigth = (DataConverter.CLng(array1[0].ToString())) * jg;
-            this.ClientScript.RegisterStartupScript(this.GetType(), "", "<script>var obc = $('mapIframe');obc.style.width=\"" + with + "\";obc.style.height=\"" + heigth + "\";</script>");
+            float width = (DataConverter.CLng(array1[1].ToString())) * jg;
+            float height = (DataConverter.CLng(array1[0].ToString())) * jg;
+            this.ClientScript.RegisterStartupScript(this.GetType(), "", "<script>var obc = $('mapIframe');obc.style.width=\"" + width + "\";obc.style.height=\"" + height + "\";</script>");
         }
     }
     protected void Button2_Click(object sender, EventArgs e)
