@@ -25,7 +25,7 @@ public partial class manage_Flex_AddModelxml : CustomerPageAction
         if (mu.U_Xml != "" && mu.U_Xml.IndexOf("{xml_content}") > -1)
         {
             string[] Array1 = mu.U_Xml.Split(new string[] { "{xml_content}" }, StringSplitOptions.None);
-            string xml = Array1[1].ToString();
+            string xml = Array1[1];
             if (!Page.IsPostBack)
             {
                 Label1.Text = "<script>window.onload=function(){mapIframe.document.body.innerHTML+=\"" +
@@ -42,9 +42,9 @@ public partial class manage_Flex_AddModelxml : CustomerPageAction
             string[] array1 = G.Split('|');
             string[] Array2 = U_PageUrl.Split('|');
             Image1.ImageUrl = "../../" + Array2[1];
-            float jg = 580f / DataConverter.CLng(array1[0].ToString());
-            float width = (DataConverter.CLng(array1[1])) * jg;
-            float height = (DataConverter.CLng(array1[0])) * jg;
+            float jg = 580f / DataConverter.CLng(array1[0]);
+            float width = DataConverter.CLng(array1[1]) * jg;
+            float height = DataConverter.CLng(array1[0]) * jg;
             Image1.Width = Unit.Parse(((int)width).ToString());
             Image1.Height = Unit.Parse(((int)height).ToString());
         }
@@ -53,9 +53,9 @@ public partial class manage_Flex_AddModelxml : CustomerPageAction
         {
             string[] array1 = G.Split('|');
 
-            float jg = 580f / DataConverter.CLng(array1[0].ToString());
-            float width = (DataConverter.CLng(array1[1].ToString())) * jg;
-            float height = (DataConverter.CLng(array1[0].ToString())) * jg;
+            float jg = 580f / DataConverter.CLng(array1[0]);
+            float width = DataConverter.CLng(array1[1]) * jg;
+            float height = DataConverter.CLng(array1[0]) * jg;
             this.ClientScript.RegisterStartupScript(this.GetType(), "", "<script>var obc = $('mapIframe');obc.style.width=\"" + width + "\";obc.style.height=\"" + height + "\";</script>");
         }
     }
@@ -67,7 +67,7 @@ public partial class manage_Flex_AddModelxml : CustomerPageAction
     {
         //保存
         int ID = DataConverter.CLng(ViewState["id"]);
-        string Str = Request.Form["HiddenField1"].ToString().ToLower();
+        string Str = Request.Form["HiddenField1"].ToLower();
         StringBuilder sbd = new StringBuilder();
 
         foreach (string sd in Str.Split(new string[] { "<img" }, StringSplitOptions.None))
@@ -164,7 +164,7 @@ public partial class manage_Flex_AddModelxml : CustomerPageAction
         {
             //修改到数据库
             EvreTix.Model.M_MuPage mu = Pll.GetSelect(ID);
-            mu.U_Xml = (sbd.ToString() + "{xml_content}" + Str).ToString();
+            mu.U_Xml = sbd.ToString() + "{xml_content}" + Str;
             mu.U_PageID = ID;
             Pll.GetUpdate(mu);
             Response.Write("<script>alert('操作成功!');location.href='FlexItemManage.aspx';</script>");

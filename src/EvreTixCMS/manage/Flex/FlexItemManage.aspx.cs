@@ -22,7 +22,7 @@ public partial class manage_Flex_FlexItemManage :CustomerPageAction
         B_Admin adminBll = new B_Admin();
         adminBll.CheckIsLogin();
         int ID = DataConverter.CLng(Request.QueryString["id"]);
-        if (Request.QueryString["menu"] != null && Request.QueryString["menu"].ToString() == "del")
+        if (Request.QueryString["menu"] != null && Request.QueryString["menu"] == "del")
         {
             pll.GetDelete(ID);
         }
@@ -106,7 +106,7 @@ public partial class manage_Flex_FlexItemManage :CustomerPageAction
             string[] arr = ids.Split(',');
             foreach (string s in arr)
             {
-                int ID = DataConverter.CLng(s.ToString());
+                int ID = DataConverter.CLng(s);
                 pll.GetDelete(ID);
 
             }

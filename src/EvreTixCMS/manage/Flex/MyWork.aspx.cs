@@ -99,7 +99,7 @@ public partial class manage_Flex_MyWork : CustomerPageAction
         if (Request.Form["chkImg"] != null && Request.Form["chkImg"] != "")
         {
             EvreTix.BLL.B_Admin adminBll = new EvreTix.BLL.B_Admin();
-            string s= Request.Form["chkImg"].ToString();
+            string s= Request.Form["chkImg"];
             string[] array = s.Split(',');
             foreach (string item in array)
             {
