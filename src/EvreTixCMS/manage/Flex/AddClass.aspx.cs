@@ -66,7 +66,6 @@ public partial class manage_Flex_Addclass : CustomerPageAction
         mu.cl_PClass = DataConverter.CLng(cl_PClass.SelectedValue);
         mu.cl_Paiban = DataConverter.CLng(paiban.SelectedValue);
         mu.cl_Class = cl_Class.Value;
-        mu.cl_PClass = DataConverter.CLng(cl_PClass.SelectedValue);
         if (ID == 0)
         {
             muclass.GetInsert(mu);

@@ -58,7 +58,6 @@ public partial class manage_Flex_FlexItemManage :CustomerPageAction
         Repeater1.DataBind();
         Allnum.Text = Cll.DefaultView.Count.ToString();
         int pagess = pds.PageCount;
-        int pagenow = pds.CurrentPageIndex;
         int Uppagess = Currentpage - 1;
         int Downpagess = Currentpage + 1;
         int endpage = pagess;

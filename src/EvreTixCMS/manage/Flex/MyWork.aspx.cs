@@ -155,7 +155,6 @@ public partial class manage_Flex_MyWork : CustomerPageAction
         Repeater1.DataBind();
         Allnum.Text = fi.Length + "";
         int pagess = pds.PageCount;
-        int pagenow = pds.CurrentPageIndex;
         int Uppagess = Currentpage - 1;
         int Downpagess = Currentpage + 1;
         int endpage = pagess;
