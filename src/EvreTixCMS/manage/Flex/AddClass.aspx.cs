@@ -27,7 +27,7 @@ public partial class manage_Flex_Addclass : CustomerPageAction
             cl_PClass.DataTextField = "p_Name";
             cl_PClass.DataBind();
             cl_PClass.Items.Insert(0, new ListItem("选择产品", ""));
-            if (Request.QueryString["menu"] != null && Request.QueryString["menu"] == "edit")
+            if (Request.QueryString["menu"] == "edit")
             {
                 LblTitle.Text = "修改像册模板分类";
                 HiddenField id = new HiddenField();

@@ -22,7 +22,7 @@ public partial class manage_Flex_FlexItemManage :CustomerPageAction
         B_Admin adminBll = new B_Admin();
         adminBll.CheckIsLogin();
         int ID = DataConverter.CLng(Request.QueryString["id"]);
-        if (Request.QueryString["menu"] != null && Request.QueryString["menu"] == "del")
+        if (Request.QueryString["menu"] == "del")
         {
             pll.GetDelete(ID);
         }
